@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Main : MonoBehaviour {
+	
+	public GameObject UI_Exit;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	/// <summary>
+	/// Handlers reached by message from the menu buttons.
+	/// </summary>
+	void StartGame()
+	{
+		Application.LoadLevel("Play");
+	}
+	
+	void GoTuto()
+	{
+		Application.LoadLevel("Tutorial");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// Back on the menu quits the app.
+		if(Input.GetKey(KeyCode.Escape))
+		{
+			Application.Quit();
+		}
+	}
+}
