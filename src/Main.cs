@@ -25,8 +25,8 @@ public class Main : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Back on the menu quits the app.
-		if(Input.GetKey(KeyCode.Escape))
+		// Back pressed on the menu quits the app; one still held from the last scene doesn't.
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.Quit();
 		}

@@ -64,6 +64,7 @@ public class Tutorial : MonoBehaviour {
 		}
 		else
 		{
+			Bullet[step].SetActive(false);
 			step = 0;
 			
 			

@@ -222,7 +222,13 @@ public class GameTests
 		Play();
 		Assert.StartsWith("Play", Do("back"));
 		Die();
-		Assert.StartsWith("Main", Do("back"));
+		// Escape held over two frames leaves for the menu and doesn't quit it.
+		Input.held.Add(KeyCode.Escape);
+		Engine.Frame(Host.Step);
+		Engine.Frame(Host.Step);
+		Input.held.Clear();
+		Assert.Equal("Main", Application.loadedLevelName);
+		Assert.False(Application.quit_);
 		Play();
 		Assert.StartsWith("Main", Do("Exit"));
 	}

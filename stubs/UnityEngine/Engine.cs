@@ -25,6 +25,7 @@ namespace UnityEngine
 			foreach (var r in routines.ToArray())
 				if (!r.MoveNext()) routines.Remove(r);
 			Triggers();
+			Input.last = new HashSet<KeyCode>(Input.held);
 			if (Application.nextLevel != null)
 			{
 				objects.Clear();
@@ -120,12 +121,13 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape }
 
-	// The host holds keys down one frame at a time, so a key held is also a key just pressed.
+	// The host fills held; a key is down only in the first frame that it is held.
 	public static class Input
 	{
 		public static HashSet<KeyCode> held = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> last = new HashSet<KeyCode>();
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return held.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !last.Contains(key); }
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
