@@ -40,17 +40,15 @@ public class GameManager : MonoBehaviour {
 		PC_ani = PC.transform.GetComponent<Animation>();
 		
 		//구글+ 자동 로긴.
-		string Connect = Application.internetReachability.ToString();
 		// With no network, clear FirstSign so the silent sign-in below is skipped this launch.
-		if(Connect == "NotReachable")
+		if(Application.internetReachability == NetworkReachability.NotReachable)
 		{
 			PlayerPrefs.SetInt("FirstSign",0);
 		}
 		
 		IsSigned = PlayGameServices.isSignedIn();
-		int a = PlayerPrefs.GetInt("FirstSign");
 		// Silent sign-in is tried only after a sign-in that SendScore has confirmed once.
-		if((a == 1)&!IsSigned)
+		if((PlayerPrefs.GetInt("FirstSign") == 1)&!IsSigned)
 		{
 			PlayGameServices.attemptSilentAuthentication();
 		}
@@ -69,9 +67,9 @@ public class GameManager : MonoBehaviour {
 	{
 		// Random.Range with ints excludes the max, so this picks Mons[0] to Mons[3]; Mons needs at
 		// least four entries.
-		int a = Random.Range(0,4);
-		Mons[a].SetActive(true);
-		Mons[a].SendMessage("CallOn");
+		int index = Random.Range(0,4);
+		Mons[index].SetActive(true);
+		Mons[index].SendMessage("CallOn");
 	}
 	
 	ArrayList list;
