@@ -48,10 +48,9 @@ public class Mon : MonoBehaviour {
 	void OnDieFx()
 	{
 		
-		GameObject tmp;
-		tmp = (GameObject) Instantiate(DieFx);
-		tmp.transform.position = this.transform.position;
-		Destroy(tmp,2.0f);	
+		GameObject fx = (GameObject) Instantiate(DieFx);
+		fx.transform.position = this.transform.position;
+		Destroy(fx,2.0f);	
 		
 	}
 	
